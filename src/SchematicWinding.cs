@@ -345,6 +345,8 @@ public class SchematicWinding : SchematicPart
         RetVal &= (HighTerminal != "CORE4");
         RetVal &= (HighTerminal != "SCRN1");
         RetVal &= (HighTerminal != "SCRN2");
+        RetVal &= (HighTerminal != "SCRN3");
+        RetVal &= (HighTerminal != "SCRN4");
 
         RetVal &= (LowTerminal != "CORE1");
         RetVal &= (LowTerminal != "CORE2");
@@ -352,6 +354,8 @@ public class SchematicWinding : SchematicPart
         RetVal &= (LowTerminal != "CORE4");
         RetVal &= (LowTerminal != "SCRN1");
         RetVal &= (LowTerminal != "SCRN2");
+        RetVal &= (LowTerminal != "SCRN3");
+        RetVal &= (LowTerminal != "SCRN4");
         return RetVal;
     }
 }
