@@ -723,7 +723,6 @@ namespace SchematicDefinition
     {
       var lsRetVal = new List<string>(200);
 
-      var spParts = GetParts();
       // Names are added once without duplicates and then all of them again through AddRange.
       foreach (var spi in GetParts())
       {
@@ -746,7 +745,6 @@ namespace SchematicDefinition
     {
       var lsRetVal = new List<string>(200);
 
-      var spParts = GetParts(Side);
       // Duplicates are left out, so each name appears once, in part order.
       foreach (var spi in GetParts(Side))
       {
