@@ -490,13 +490,12 @@ namespace SchematicDefinition
     {
       // The name CORE1 is only a first choice; AddPart swaps it for a free name and may move the
       // side.
-      AddPart(new SchematicCore(PreferedCoreSide, (byte)(PartCount + 1),"CORE1",0));
+      AddPart(new SchematicCore(PreferedCoreSide, (byte)(PartCount + 1),"CORE1",SchematicNode.NoConnection));
     }
 
     public void AddScreen(CoreSide PreferedCoreSide)
     {
-      // A node number of 0 means no connection.
-      AddPart(new SchematicScreen(PreferedCoreSide, (byte)(PartCount + 1), "SCRN1", 0));
+      AddPart(new SchematicScreen(PreferedCoreSide, (byte)(PartCount + 1), "SCRN1", SchematicNode.NoConnection));
     }
 
     public void AddScreen(CoreSide PreferedCoreSide, byte Node)
