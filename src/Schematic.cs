@@ -440,9 +440,9 @@ namespace SchematicDefinition
       }
 
       // A true entry at index i gives the name "CORE" + (i + 1), so index 0 gives CORE1.
-      for (int iII = 0; iII < lbAvail.Length; iII++)
-        if (lbAvail[iII])
-          lsRetVal.Add(@"CORE" + (iII + 1));
+      for (int i = 0; i < lbAvail.Length; i++)
+        if (lbAvail[i])
+          lsRetVal.Add(@"CORE" + (i + 1));
 
       return lsRetVal.ToArray();
     }
@@ -479,9 +479,9 @@ namespace SchematicDefinition
 
       // A true entry at index i gives "SCRN" + (i + 1), so with none used the result is SCRN1 to
       // SCRN4.
-      for (int iII = 0; iII < lbAvail.Length; iII++)
-        if (lbAvail[iII])
-          lsRetVal.Add(@"SCRN" + (iII + 1));
+      for (int i = 0; i < lbAvail.Length; i++)
+        if (lbAvail[i])
+          lsRetVal.Add(@"SCRN" + (i + 1));
 
       return lsRetVal.ToArray();
     }
@@ -771,12 +771,12 @@ namespace SchematicDefinition
       // Names already on this side may be shared with one terminal but not with both.
       var sLH = GetTerminalNames(Side);
       // Names on the opposing side may not be used by either terminal.
-      var sLhAll = GetTerminalNames(OpposingCoreSide(Side));
+      var sLhOpposite = GetTerminalNames(OpposingCoreSide(Side));
 
       // Checks are combined with &= so every check runs and any failure gives false.
       bReturn &= SchematicWinding.ValidateTerminalNames(HighTerminal, LowTerminal);
-      bReturn &= !sLhAll.Contains(HighTerminal);
-      bReturn &= !sLhAll.Contains(LowTerminal);
+      bReturn &= !sLhOpposite.Contains(HighTerminal);
+      bReturn &= !sLhOpposite.Contains(LowTerminal);
 
       bool bHas1 = sLH.Contains(HighTerminal);
       bool bHas2 = sLH.Contains(LowTerminal);
