@@ -8,7 +8,7 @@ namespace SchematicDefinition
     /// <summary>
     /// Core connection
     /// </summary>
-    private readonly SchematicNode _spConnection;
+    private readonly SchematicNode _snConnection;
 
     /// <summary>
     /// Create a part to place in the schematic
@@ -20,7 +20,7 @@ namespace SchematicDefinition
     public SchematicCore(CoreSide NewSide, byte NewPartNumber, string NewName, byte NewNode)
     {
       // Check the name
-      _spConnection = new SchematicNode(NewSide, NewPartNumber, NewName, NewNode);
+      _snConnection = new SchematicNode(NewSide, NewPartNumber, NewName, NewNode);
     }
 
     /// <summary>
@@ -30,8 +30,8 @@ namespace SchematicDefinition
     {
       // Side, part number and name are kept on the single wrapped node, so the part and its node
       // always agree.
-      get { return _spConnection.CoreSide; }
-      set { _spConnection.CoreSide = value; }
+      get { return _snConnection.CoreSide; }
+      set { _snConnection.CoreSide = value; }
     }
 
     /// <summary>
@@ -42,14 +42,14 @@ namespace SchematicDefinition
       get
       {
         byte[] byRetNn = new byte[1];
-        byRetNn[0] = _spConnection.Node;
+        byRetNn[0] = _snConnection.Node;
         return byRetNn;
       }
       set
       {
         // A core has one node, so any array that is not exactly one long throws InvalidNode.
         if (value.Length == 1)
-          _spConnection.Node = value[0];
+          _snConnection.Node = value[0];
         else
           throw new SchematicException(SchematicExceptionType.InvalidNode);
       }
@@ -60,8 +60,8 @@ namespace SchematicDefinition
     /// </summary>
     public override byte PartNumber
     {
-      get { return _spConnection.PartNumber; }
-      set { _spConnection.PartNumber = value; }
+      get { return _snConnection.PartNumber; }
+      set { _snConnection.PartNumber = value; }
     }
 
     /// <summary>
@@ -72,7 +72,7 @@ namespace SchematicDefinition
       get
       {
         var sReturn = new string[1];
-        sReturn[0] = _spConnection.Name;
+        sReturn[0] = _snConnection.Name;
         return sReturn;
       }
       set
@@ -86,14 +86,14 @@ namespace SchematicDefinition
           throw new SchematicException(SchematicExceptionType.CoreName);
 
         // The node also upper-cases and checks length and characters, so this can still throw.
-        _spConnection.Name = value[0];
+        _snConnection.Name = value[0];
       }
     }
 
     public override string[] GetSchematicLines()
     {
       string[] lsRetVal = new string[1];
-      lsRetVal[0] = _spConnection.ToString();
+      lsRetVal[0] = _snConnection.ToString();
       return lsRetVal;
     }
 
@@ -113,7 +113,7 @@ namespace SchematicDefinition
       get
       {
         // The live node is returned, so changes to it change the core.
-        return new[] { _spConnection };
+        return new[] { _snConnection };
       }
     }
   }

@@ -8,7 +8,7 @@ namespace SchematicDefinition
     /// <summary>
     /// Screen connection
     /// </summary>
-    private readonly SchematicNode _spConnection;
+    private readonly SchematicNode _snConnection;
 
     /// <summary>
     /// Create a part to place in the schematic
@@ -20,7 +20,7 @@ namespace SchematicDefinition
     public SchematicScreen(CoreSide NewSide, byte NewPartNumber, string NewName, byte NewNode)
     {
       // Check the name
-      _spConnection = new SchematicNode(NewSide, NewPartNumber, NewName, NewNode);
+      _snConnection = new SchematicNode(NewSide, NewPartNumber, NewName, NewNode);
     }
 
     /// <summary>
@@ -28,8 +28,8 @@ namespace SchematicDefinition
     /// </summary>
     public override CoreSide CoreSide
     {
-      get { return _spConnection.CoreSide; }
-      set { _spConnection.CoreSide = value; }
+      get { return _snConnection.CoreSide; }
+      set { _snConnection.CoreSide = value; }
     }
 
     /// <summary>
@@ -39,13 +39,13 @@ namespace SchematicDefinition
     {
       get {
         byte[] retNN = new byte[1];
-        retNN[0] = _spConnection.Node;
+        retNN[0] = _snConnection.Node;
         return retNN;
           }
       set {
         // A screen has one node, so an array of any other length throws InvalidNode.
         if (value.Length == 1)
-          _spConnection.Node = value[0];
+          _snConnection.Node = value[0];
         else
           throw new SchematicException(SchematicExceptionType.InvalidNode);
           }
@@ -56,8 +56,8 @@ namespace SchematicDefinition
     /// </summary>
     public override byte PartNumber
     {
-      get { return _spConnection.PartNumber; }
-      set { _spConnection.PartNumber = value; }
+      get { return _snConnection.PartNumber; }
+      set { _snConnection.PartNumber = value; }
     }
 
     /// <summary>
@@ -68,7 +68,7 @@ namespace SchematicDefinition
       get
       {
         var sReturn = new string[1];
-        sReturn[0] = _spConnection.Name;
+        sReturn[0] = _snConnection.Name;
         return sReturn;
       }
       set
@@ -81,14 +81,14 @@ namespace SchematicDefinition
         if (!IsScreenConnection(",,," + value[0]))
           throw new SchematicException(SchematicExceptionType.ScreenName);
 
-        _spConnection.Name = value[0];
+        _snConnection.Name = value[0];
         }
     }
 
     public override string[] GetSchematicLines()
     {
       string[] lsRetVal = new string[1];
-      lsRetVal[0] = _spConnection.ToString();
+      lsRetVal[0] = _snConnection.ToString();
       return lsRetVal;
     }
 
@@ -108,7 +108,7 @@ namespace SchematicDefinition
       get
       {
         // The live node is returned, so changes to it change the screen.
-        return new[] { _spConnection };
+        return new[] { _snConnection };
       }
     }
 
