@@ -182,7 +182,7 @@ namespace SchematicDefinition
 
         bReturn &= Name.Length > 0;
         bReturn &= Name.Length <= 6;
-        bReturn &= !System.Text.RegularExpressions.Regex.IsMatch(Name, _strValidRegex);
+        bReturn &= !Regex.IsMatch(Name, _strValidRegex);
 
         return bReturn;
      }
