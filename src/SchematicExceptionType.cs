@@ -60,14 +60,13 @@ namespace SchematicDefinition
         /// </summary>
         UnknownCoreSide,
         /// <summary>
-        /// The members from here on have no summary comments. Values are assigned in order from
-        /// zero, so inserting a member above any of them renumbers the ones after it.
+        /// A part number is outside 1 to 100.
         /// </summary>
         TooManyParts,
         InvalidNode,
         /// <summary>
-        /// These six members are never thrown by the classes here. They are kept so that the
-        /// numbering of the members after them stays the same.
+        /// These six are thrown by Schematic, but no message is raised specifically for them, so
+        /// they report the UnknownIssue message.
         /// </summary>
         CoreName, // Not specifically raised.
         ScreenName, // Not specifically raised.
