@@ -177,7 +177,7 @@ public class SchematicWinding : SchematicPart
                 if( SchematicNode._IsScreenName(value)) 
                 {
                     throw new SchematicException( SchematicExceptionType.WindingScreenName );
-                }                ;
+                }
 
                 // Compared with the ordinal string equality operator, so names that differ only in
                 // case count as different.
